@@ -64,9 +64,9 @@ namespace TryGdiPlus.Extensions
 		/// </summary>
 		private static void InitializeReferencedAssemblies()
 		{
-			_referencedAssemblies.Add("system.dll");
-			_referencedAssemblies.Add("system.data.dll");
-			_referencedAssemblies.Add("system.xml.dll");			
+			_referencedAssemblies.Add("System.dll");
+			_referencedAssemblies.Add("System.Data.dll");
+			_referencedAssemblies.Add("System.Xml.dll");			
 			_referencedAssemblies.Add("mscorlib.dll");
 		}
 		

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace TryGdiPlus.TabStrip
+{
+    public class TabStripButton : ToolStripButton
+    {
+    }
+}
