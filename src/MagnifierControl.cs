@@ -173,7 +173,10 @@ namespace TryGdiPlus
 						int x = Position.X - size.Width / 2;
 						int y = Position.Y - size.Height / 2;
 
-						memoryGraphics.CopyFromScreen( x, y, 0, 0, size, CopyPixelOperation.SourceCopy );
+						// Only the part on the screen: X11 refuses to copy beyond its edge
+						Rectangle source = Rectangle.Intersect( new Rectangle( x, y, size.Width, size.Height ), SystemInformation.VirtualScreen );
+						if ( !source.IsEmpty )
+							memoryGraphics.CopyFromScreen( source.X, source.Y, source.X - x, source.Y - y, source.Size, CopyPixelOperation.SourceCopy );
 
 						// Draw small cross
 						int halfImageWidth = size.Width / 2;
