@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -28,7 +29,9 @@ namespace TryGdiPlus.Tests
         {
             this.Form.Close();
             this.Form.Dispose();
+            // as at a new start of the program: no provider registered, nothing compiled
             ExtensionManager.Providers.Remove(this.Form.ExtensionStorageProvider.Name);
+            ExtensionManager.ResetAllRuntimeTypes();
         }
 
         protected T Field<T>(string name)
@@ -68,6 +71,51 @@ namespace TryGdiPlus.Tests
         {
             Assert.That(this.Editor.Text, Is.StringContaining("graphics.DrawString(drawString, drawFont, drawBrush, drawPoint);"));
             Assert.That(this.OutputPixels(Color.Blue), Is.GreaterThan(0));
+        }
+    }
+
+    [TestFixture]
+    public class RenderTests : MainFormFixture
+    {
+        private void Render(string code)
+        {
+            this.Editor.Text = code;
+            this.Field<ToolStripButton>("tsbCodeRender").PerformClick();
+            Application.DoEvents();
+        }
+
+        private bool HasErrorMarker(Line line)
+        {
+            System.Reflection.MethodInfo lineContainsMarker = typeof(MainForm).GetMethod("LineContainsMarker", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (bool)lineContainsMarker.Invoke(this.Form, new object[] { line, 0 });
+        }
+
+        [Test]
+        public void RenderDrawsTheEditorsCodeAndThenItsNewCode()
+        {
+            this.Render("graphics.FillRectangle(Brushes.Red, 0, 0, 40, 40);");
+            Assert.That(this.OutputPixels(Color.Red), Is.GreaterThan(0));
+
+            this.Render("graphics.FillRectangle(Brushes.Lime, 0, 0, 40, 40);");
+            Assert.That(this.OutputPixels(Color.Lime), Is.GreaterThan(0));
+            Assert.That(this.OutputPixels(Color.Red), Is.EqualTo(0));
+        }
+
+        [Test]
+        public void CompileErrorsMarkTheirLinesUntilTheNextGoodRender()
+        {
+            this.Render("int a = 1;\nint b = a;\nint c = \"x\"; undefinedThing();\nint d = b;");
+
+            Assert.That(this.HasErrorMarker(this.Editor.Lines[2]), Is.True);
+            foreach (int other in new int[] { 0, 1, 3 })
+                Assert.That(this.Editor.Lines[other].GetMarkers(), Is.Empty);
+            string errors = this.Field<Dictionary<int, string>>("_lineErrors")[2];
+            Assert.That(errors, Is.StringContaining("undefinedThing"));
+            Assert.That(errors.Split('\n').Length, Is.EqualTo(2));
+
+            this.Render("graphics.FillRectangle(Brushes.Red, 0, 0, 40, 40);\nint d = 1;\nint e = d;");
+            Assert.That(this.HasErrorMarker(this.Editor.Lines[2]), Is.False);
+            Assert.That(this.OutputPixels(Color.Red), Is.GreaterThan(0));
         }
     }
 }

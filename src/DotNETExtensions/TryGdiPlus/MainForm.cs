@@ -251,7 +251,7 @@ namespace TryGdiPlus
         {
             foreach (Marker m in line.GetMarkers())
             {
-                if (m.Number == markerNumber + 1)
+                if (m.Number == markerNumber)
                     return true;
             }
             return false;
