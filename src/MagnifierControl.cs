@@ -77,6 +77,11 @@ namespace TryGdiPlus
 		}
 
 		/// <summary>
+		/// Occurs when the <see cref="Zoom"/> changes.
+		/// </summary>
+		public event EventHandler ZoomChanged;
+
+		/// <summary>
 		/// Gets or sets the zoom.
 		/// </summary>
 		/// <value>The zoom.</value>
@@ -87,6 +92,10 @@ namespace TryGdiPlus
 			{
 				_zoom = value;
 				UpdateInfoLabel( );
+				if ( ZoomChanged != null )
+				{
+					ZoomChanged( this, EventArgs.Empty );
+				}
 			}
 		}
 

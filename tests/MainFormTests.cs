@@ -34,9 +34,15 @@ namespace TryGdiPlus.Tests
             ExtensionManager.ResetAllRuntimeTypes();
         }
 
-        protected T Field<T>(string name)
+        protected T Field<T>(string name, object owner = null)
         {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this.Form);
+            owner = owner ?? this.Form;
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        protected object Call(object owner, string name, params object[] arguments)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
         }
 
         protected Scintilla Editor
@@ -86,8 +92,7 @@ namespace TryGdiPlus.Tests
 
         private bool HasErrorMarker(Line line)
         {
-            System.Reflection.MethodInfo lineContainsMarker = typeof(MainForm).GetMethod("LineContainsMarker", BindingFlags.Instance | BindingFlags.NonPublic);
-            return (bool)lineContainsMarker.Invoke(this.Form, new object[] { line, 0 });
+            return (bool)this.Call(this.Form, "LineContainsMarker", line, 0);
         }
 
         [Test]
