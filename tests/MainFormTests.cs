@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using NUnit.Framework;
 using ScintillaNet;
 using TryGdiPlus.Extensions;
+using TryGdiPlus.Properties;
 
 namespace TryGdiPlus.Tests
 {
@@ -27,7 +28,8 @@ namespace TryGdiPlus.Tests
         [TearDown]
         public void CloseForm()
         {
-            this.Form.Close();
+            if (!this.Form.IsDisposed)
+                this.Form.Close();
             this.Form.Dispose();
             // as at a new start of the program: no provider registered, nothing compiled
             ExtensionManager.Providers.Remove(this.Form.ExtensionStorageProvider.Name);
@@ -121,6 +123,86 @@ namespace TryGdiPlus.Tests
             this.Render("graphics.FillRectangle(Brushes.Red, 0, 0, 40, 40);\nint d = 1;\nint e = d;");
             Assert.That(this.HasErrorMarker(this.Editor.Lines[2]), Is.False);
             Assert.That(this.OutputPixels(Color.Red), Is.GreaterThan(0));
+        }
+    }
+
+    [TestFixture]
+    public class WindowTests : MainFormFixture
+    {
+        [Test]
+        public void PlaceSizeAndSplittersAreSavedOnCloseAndRestoredAtTheNextStart()
+        {
+            this.Form.Location = new Point(40, 30);
+            this.Form.Size = new Size(700, 500);
+            this.Call(this.Form, "OnResizeEnd", EventArgs.Empty);
+            this.Field<SplitContainer>("splitContainerMain").SplitterDistance = 200;
+            this.Field<SplitContainer>("splitContainerView").SplitterDistance = 450;
+            Application.DoEvents();
+
+            this.CloseForm();
+            Settings.Default.Reload();
+            this.OpenForm();
+
+            Assert.That(this.Form.Location, Is.EqualTo(new Point(40, 30)));
+            Assert.That(this.Form.Size, Is.EqualTo(new Size(700, 500)));
+            Assert.That(this.Field<SplitContainer>("splitContainerMain").SplitterDistance, Is.EqualTo(200));
+            Assert.That(this.Field<SplitContainer>("splitContainerView").SplitterDistance, Is.EqualTo(450));
+        }
+
+        [Test]
+        public void PointerPositionOverTheOutputPanelIsShownUntilItLeaves()
+        {
+            Panel panel = this.Field<Panel>("panelGdiPlusOutput");
+            ToolStripStatusLabel position = this.Field<ToolStripStatusLabel>("gdiOutPostoolStripStatusLabel");
+            this.Call(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 12, 34, 0));
+            Assert.That(position.Text, Is.EqualTo("(12; 34)"));
+            this.Call(panel, "OnMouseLeave", EventArgs.Empty);
+            Assert.That(position.Text, Is.Empty);
+        }
+
+        [Test]
+        public void ClearEmptiesTheEditor()
+        {
+            this.Field<ToolStripMenuItem>("tsmiCodeClear").PerformClick();
+            Assert.That(this.Editor.Text, Is.Empty);
+        }
+
+        [Test]
+        public void ExitClosesTheProgramAndSavesTheSettings()
+        {
+            this.Field<ToolStripMenuItem>("tsiMagnifierZoom32x").PerformClick();
+            this.Field<ToolStripMenuItem>("exitToolStripMenuItem").PerformClick();
+            Assert.That(this.Form.IsDisposed, Is.True);
+
+            Settings.Default.Reload();
+            Assert.That(Settings.Default.MagnifierZoom, Is.EqualTo(32));
+        }
+    }
+
+    [TestFixture]
+    public class OptionsFormTests
+    {
+        private static void Choose(string language, string button)
+        {
+            using (OptionsForm options = new OptionsForm())
+            {
+                options.Show();
+                ComboBox languages = (ComboBox)options.Controls["comboBoxLanguage"];
+                Assert.That(languages.SelectedIndex, Is.EqualTo((int)Settings.Default.Language));
+                languages.SelectedItem = language;
+                ((Button)options.Controls[button]).PerformClick();
+            }
+        }
+
+        [Test]
+        public void OkStoresTheChosenLanguageAndCancelChangesNothing()
+        {
+            Choose("Visual Basic", "buttonOk");
+            Assert.That(Settings.Default.Language, Is.EqualTo(CodeProviderLanguage.VisualBasic));
+            Choose("C#", "buttonCancel");
+            Assert.That(Settings.Default.Language, Is.EqualTo(CodeProviderLanguage.VisualBasic));
+            Choose("C#", "buttonOk");
+            Assert.That(Settings.Default.Language, Is.EqualTo(CodeProviderLanguage.CSharp));
         }
     }
 }
