@@ -1,6 +1,10 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Configuration.Provider;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using Microsoft.CSharp;
 using NUnit.Framework;
 using TryGdiPlus.Extensions;
 
@@ -59,6 +63,8 @@ namespace TryGdiPlus.Tests
         [Test]
         public void ExtensionPointsAreFoundAndTheirMethodsHandedOutAsDelegates()
         {
+            // an assembly whose points are registered already is loaded again by name
+            ExtensionManager.LoadExtensionPoints(typeof(Twice).Assembly.FullName);
             Assert.That(ExtensionManager.GetExtensionPoint("Rendering").DelegateType, Is.EqualTo(typeof(Rendering)));
             Assert.That(ExtensionManager.GetExtensionPoint(typeof(Twice)).Name, Is.EqualTo("TestPoint"));
 
@@ -87,6 +93,35 @@ namespace TryGdiPlus.Tests
             Assert.That(error.Line - body.Start, Is.EqualTo(1));
             Assert.That(exception.CodeSource, Is.StringContaining("return a + undefinedName;"));
             Assert.That(exception.GetMethodBodyOffset("Other"), Is.EqualTo(Range.Empty));
+            Assert.That(new Range(1, 5) - new Range(3, 9), Is.EqualTo(new Range(3, 5)));
+            Assert.That(new Range(1, 2) - new Range(3, 9), Is.EqualTo(Range.Empty));
+
+            // as when it crosses an application domain
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, exception);
+                stream.Position = 0;
+                CompilerErrorException restored = (CompilerErrorException)new BinaryFormatter().Deserialize(stream);
+                Assert.That(restored.GetMethodBodyOffset("Twice"), Is.EqualTo(body));
+                Assert.That(restored.CompilerResults.Errors[0].ErrorText, Is.EqualTo(error.ErrorText));
+            }
+        }
+
+        [Test]
+        public void ExtensionPointsAreFoundBesideTypesWhoseDependencyCannotBeLoaded()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            CSharpCodeProvider compiler = new CSharpCodeProvider();
+            CompilerParameters gone = new CompilerParameters(new string[0], Path.Combine(folder, "Gone.dll"));
+            compiler.CompileAssemblyFromSource(gone, "public class Gone { }");
+            CompilerParameters points = new CompilerParameters(new string[] { gone.OutputAssembly, typeof(ExtensionPointAttribute).Assembly.Location }, Path.Combine(folder, "Points.dll"));
+            compiler.CompileAssemblyFromSource(points, "public class Left : Gone { } [TryGdiPlus.Extensions.ExtensionPoint(\"LeftPoint\")] public delegate void Found();");
+            File.Delete(gone.OutputAssembly);
+
+            Assembly.LoadFrom(points.OutputAssembly);
+            Assert.That(ExtensionManager.GetExtensionPoint("LeftPoint"), Is.Not.Null);
+            Directory.Delete(folder, true);
         }
 
         [Test]

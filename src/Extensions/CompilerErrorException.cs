@@ -65,6 +65,8 @@ namespace TryGdiPlus.Extensions
 		/// <param name="context">The <see cref="System.Runtime.Serialization.StreamingContext"/> that contains contextual information about the source or destination.</param>
 		protected CompilerErrorException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
+			_codeSource = info.GetString("CodeSource");
+			_сompilerResults = (CompilerResults)info.GetValue("CompilerResults", typeof(CompilerResults));
 		}
 
 		/// <summary>
@@ -140,11 +142,11 @@ namespace TryGdiPlus.Extensions
 				while ((line = reader.ReadLine()) != null)
 				{
 					currentLine++;
-					if (line.IndexOf(beginMethodLine) != -1)
+					if (line.EndsWith(beginMethodLine))
 					{
 						firstLine = currentLine + 3;
 					}
-					else if (line.IndexOf(endMethodLine) != -1)
+					else if (line.EndsWith(endMethodLine))
 					{
 						lastLine = currentLine - 2;
 						break;

@@ -338,12 +338,24 @@ namespace TryGdiPlus.Extensions
 			ExtensionPointAttribute attr;
 			ExtensionPointInfo info;
 			
-			//Try to find all the extension points in the assembly
-			foreach (Type t in assembly.GetTypes())
+			//Try to find all the extension points in the assembly, among the types that can be loaded
+			Type[] types;
+			try
 			{
+				types = assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				types = e.Types;
+			}
+			foreach (Type t in types)
+			{
+				if (t == null)
+					continue;
 				attr = GetExtensionPointAttribute(t);
 
-				if (attr != null)
+				//An extension point registered already, at start or by the AssemblyLoad event, is not added again
+				if (attr != null && !_extensions.ContainsKey(attr.Name))
 				{
 					info = new ExtensionPointInfo(t, attr.Name, attr.Description, attr.Category);
 					AddExtensionPoint(info);

@@ -134,7 +134,7 @@ namespace TryGdiPlus.Extensions
 		public static Range Subtract(Range sz1, Range sz2)
 		{
 			Range sz = new Range(Math.Max(sz1.Start, sz2.Start),Math.Min(sz1.End, sz2.End));
-			if(sz.Start < sz.End)
+			if(sz.Start > sz.End)
 				return Empty;
 
 			return sz;
