@@ -196,6 +196,7 @@ namespace TryGdiPlus
 							halfImageWidth + 5, halfImageHeight );
 						memoryGraphics.DrawLine( smallCrossPen, halfImageWidth, halfImageHeight - 5,
 							halfImageWidth, halfImageHeight + 5 );
+						smallCrossPen.Dispose( );
 
 						// Draw zoom
 						g.ScaleTransform( Zoom, Zoom, MatrixOrder.Prepend );
@@ -528,7 +529,7 @@ namespace TryGdiPlus
 			labelZoom.Name = "labelZoom";
 			labelZoom.Size = new System.Drawing.Size( 15, 12 );
 			labelZoom.TabIndex = 1;
-			labelZoom.Text = "1x";
+			labelZoom.Text = "4x";
 			// 
 			// toolStripSeparator1
 			// 
