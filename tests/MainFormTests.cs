@@ -106,6 +106,10 @@ namespace TryGdiPlus.Tests
             this.Render("graphics.FillRectangle(Brushes.Lime, 0, 0, 40, 40);");
             Assert.That(this.OutputPixels(Color.Lime), Is.GreaterThan(0));
             Assert.That(this.OutputPixels(Color.Red), Is.EqualTo(0));
+
+            // code that compiles but fails while drawing shows why
+            this.Render("object nothing = null; nothing.ToString();");
+            Assert.That(this.OutputPixels(Color.Red), Is.GreaterThan(0));
         }
 
         [Test]
@@ -119,6 +123,27 @@ namespace TryGdiPlus.Tests
             string errors = this.Field<Dictionary<int, string>>("_lineErrors")[2];
             Assert.That(errors, Is.StringContaining("undefinedThing"));
             Assert.That(errors.Split('\n').Length, Is.EqualTo(2));
+
+            // lines put above move the marker; a click on it still shows its errors
+            this.Editor.Text = "// one\n// two\n" + this.Editor.Text;
+            Assert.That(this.HasErrorMarker(this.Editor.Lines[4]), Is.True);
+            string shown = null;
+            using (Timer closer = new Timer { Interval = 50 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms)
+                        if (box != this.Form)
+                        {
+                            shown = this.Field<string>("msgbox_text", box);
+                            box.Close();
+                            return;
+                        }
+                };
+                closer.Start();
+                this.Call(this.Form, "scintillaEditor_MarginClick", this.Editor, new MarginClickEventArgs(this.Editor.Lines[4]));
+            }
+            Assert.That(shown, Is.EqualTo(errors));
 
             this.Render("graphics.FillRectangle(Brushes.Red, 0, 0, 40, 40);\nint d = 1;\nint e = d;");
             Assert.That(this.HasErrorMarker(this.Editor.Lines[2]), Is.False);

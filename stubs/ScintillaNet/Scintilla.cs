@@ -1,8 +1,8 @@
 // Stand-in for ScintillaNet, the Scintilla editor control: no package registry serves it, and its native
 // Windows control does not run under Mono. It has only the members TryGdiPlus calls: an editable text area
 // with a left margin that shows line numbers and, on each line that carries one, the marker's symbol; a
-// click in a clickable margin raises MarginClick. What only configures the real control (lexer language,
-// styles, indicators, scrolling) is kept as a plain value.
+// click in a clickable margin raises MarginClick. Markers move with their lines as the text is edited. What
+// only configures the real control (lexer language, styles, indicators, scrolling) is kept as a plain value.
 namespace ScintillaNet
 {
 	using System;
@@ -19,7 +19,8 @@ namespace ScintillaNet
 	{
 		private readonly RichTextBox _textBox = new RichTextBox();
 		private readonly Control _margin = new Control();
-		private readonly Dictionary<int, List<Marker>> _lineMarkers = new Dictionary<int, List<Marker>>();
+		private readonly List<MarkerInstance> _markerInstances = new List<MarkerInstance>();
+		private string _lastText = string.Empty;
 
 		public Scintilla()
 		{
@@ -36,7 +37,7 @@ namespace ScintillaNet
 			_textBox.AcceptsTab = true;
 			_textBox.DetectUrls = false;
 			_textBox.Font = new Font(FontFamily.GenericMonospace, 10F);
-			_textBox.TextChanged += delegate { _margin.Invalidate(); };
+			_textBox.TextChanged += delegate { MoveMarkers(); _margin.Invalidate(); };
 			_textBox.VScroll += delegate { _margin.Invalidate(); };
 			_margin.Dock = DockStyle.Left;
 			_margin.Paint += new PaintEventHandler(PaintMargin);
@@ -87,15 +88,43 @@ namespace ScintillaNet
 
 		internal List<Marker> MarkersOf(int line)
 		{
-			List<Marker> markers;
-			if (!_lineMarkers.TryGetValue(line, out markers))
-				_lineMarkers[line] = markers = new List<Marker>();
+			List<Marker> markers = new List<Marker>();
+			foreach (MarkerInstance instance in _markerInstances)
+				if (instance.LineNumber == line)
+					markers.Add(instance.Marker);
 			return markers;
 		}
 
-		internal void RefreshMargin()
+		internal MarkerInstance AddMarker(int line, Marker marker)
 		{
+			MarkerInstance instance = new MarkerInstance(this, marker, line);
+			_markerInstances.Add(instance);
 			_margin.Invalidate();
+			return instance;
+		}
+
+		internal void DeleteAllMarkers(int line)
+		{
+			_markerInstances.RemoveAll(delegate(MarkerInstance instance) { return instance.LineNumber == line; });
+			_margin.Invalidate();
+		}
+
+		/// <summary>
+		/// As in Scintilla, markers below an edit move by the lines it adds or removes, and those on removed lines
+		/// join the line where it starts.
+		/// </summary>
+		private void MoveMarkers()
+		{
+			string text = _textBox.Text;
+			int start = 0;
+			while (start < text.Length && start < _lastText.Length && text[start] == _lastText[start])
+				start++;
+			int line = text.Substring(0, start).Split('\n').Length - 1;
+			int added = text.Split('\n').Length - _lastText.Split('\n').Length;
+			foreach (MarkerInstance instance in _markerInstances)
+				if (instance.LineNumber > line)
+					instance.LineNumber = Math.Max(line, instance.LineNumber + added);
+			_lastText = text;
 		}
 
 		private void PaintMargin(object sender, PaintEventArgs e)
@@ -144,21 +173,43 @@ namespace ScintillaNet
 
 		public int Number { get; private set; }
 
-		public void AddMarker(int markerNumber)
+		public MarkerInstance AddMarker(int markerNumber)
 		{
-			_scintilla.MarkersOf(Number).Add(_scintilla.Markers[markerNumber]);
-			_scintilla.RefreshMargin();
+			return _scintilla.AddMarker(Number, _scintilla.Markers[markerNumber]);
 		}
 
 		public void DeleteAllMarkers()
 		{
-			_scintilla.MarkersOf(Number).Clear();
-			_scintilla.RefreshMargin();
+			_scintilla.DeleteAllMarkers(Number);
 		}
 
 		public List<Marker> GetMarkers()
 		{
-			return new List<Marker>(_scintilla.MarkersOf(Number));
+			return _scintilla.MarkersOf(Number);
+		}
+	}
+
+	/// <summary>
+	/// A marker placed on a line; it moves with its line as the text is edited.
+	/// </summary>
+	public class MarkerInstance
+	{
+		private readonly Scintilla _scintilla;
+
+		internal MarkerInstance(Scintilla scintilla, Marker marker, int lineNumber)
+		{
+			_scintilla = scintilla;
+			Marker = marker;
+			LineNumber = lineNumber;
+		}
+
+		internal Marker Marker { get; private set; }
+
+		internal int LineNumber { get; set; }
+
+		public Line Line
+		{
+			get { return new Line(_scintilla, LineNumber); }
 		}
 	}
 

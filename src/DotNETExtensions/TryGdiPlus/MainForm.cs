@@ -47,6 +47,9 @@ namespace TryGdiPlus
             get { return this._lineErrors; }
         } private Dictionary<int, string> _lineErrors = new Dictionary<int, string>();
 
+        //The line each error marker was put on; the marker moves with its line as the code is edited
+        private Dictionary<MarkerInstance, int> _errorMarkers = new Dictionary<MarkerInstance, int>();
+
         #endregion
         #region Constructors
 
@@ -126,6 +129,7 @@ namespace TryGdiPlus
                 line.DeleteAllMarkers();
             }
             LineErrors.Clear();
+            this._errorMarkers.Clear();
             this.CompilerResults = null;
             ExtensionManager.ResetRuntimeType("Rendering");
             this.panelGdiPlusOutput.Refresh();
@@ -160,13 +164,18 @@ namespace TryGdiPlus
                         if (range.Start <= error.Line && error.Line <= range.End)
                         {
                             Line line = this.scintillaEditor.Lines[error.Line - range.Start];
-                            line.AddMarker(0);
+                            this._errorMarkers[line.AddMarker(0)] = line.Number;
                             if (!LineErrors.ContainsKey(line.Number))
                                 LineErrors.Add(line.Number, error.ErrorText);
                             else
                                 LineErrors[line.Number] += "\r\n" + error.ErrorText;
                         }
                     }
+                }
+                catch (Exception ex)
+                {
+                    //The code compiled but failed while drawing
+                    graphics.DrawString(ex.Message, this.Font, Brushes.Red, 0, 0);
                 }
             }
         }
@@ -261,7 +270,14 @@ namespace TryGdiPlus
         {
             if (LineContainsMarker(e.Line, 0))
             {
-                MessageBox.Show(this.LineErrors[e.Line.Number]);
+                foreach (KeyValuePair<MarkerInstance, int> marker in this._errorMarkers)
+                {
+                    if (marker.Key.Line.Number == e.Line.Number)
+                    {
+                        MessageBox.Show(this.LineErrors[marker.Value]);
+                        break;
+                    }
+                }
             }
         }
         #endregion
@@ -270,6 +286,7 @@ namespace TryGdiPlus
         {
             AboutBox newForm = new AboutBox();
             newForm.ShowDialog();
+            newForm.Dispose();
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -323,6 +340,7 @@ namespace TryGdiPlus
             {
                 Settings.Default.Save();
             }
+            frmOptions.Dispose();
         }
 
         private void panelGdiPlusOutput_MouseMove(object sender, MouseEventArgs e)
