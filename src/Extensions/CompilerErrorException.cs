@@ -21,7 +21,7 @@ namespace TryGdiPlus.Extensions
 		/// <summary>
 		/// Result of compiling.
 		/// </summary>
-		private CompilerResults _сompilerResults;
+		private CompilerResults _compilerResults;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CompilerErrorException"/> class.
@@ -33,12 +33,12 @@ namespace TryGdiPlus.Extensions
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CompilerErrorException"/> class.
 		/// </summary>
-		/// <param name="сompilerResults">The comilation results.</param>
+		/// <param name="compilerResults">The comilation results.</param>
 		/// <param name="codeSource">The code source.</param>
-		public CompilerErrorException(string codeSource, CompilerResults сompilerResults)
+		public CompilerErrorException(string codeSource, CompilerResults compilerResults)
 		{
 			_codeSource = codeSource;
-			_сompilerResults = сompilerResults;
+			_compilerResults = compilerResults;
 		}
 
 		/// <summary>
@@ -66,7 +66,7 @@ namespace TryGdiPlus.Extensions
 		protected CompilerErrorException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			_codeSource = info.GetString("CodeSource");
-			_сompilerResults = (CompilerResults)info.GetValue("CompilerResults", typeof(CompilerResults));
+			_compilerResults = (CompilerResults)info.GetValue("CompilerResults", typeof(CompilerResults));
 		}
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace TryGdiPlus.Extensions
 		/// <value>The compiler results.</value>
 		public CompilerResults CompilerResults
 		{
-			get { return _сompilerResults; }
+			get { return _compilerResults; }
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace TryGdiPlus.Extensions
 		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			info.AddValue("CodeSource", _codeSource);
-			info.AddValue("CompilerResults", _сompilerResults);
+			info.AddValue("CompilerResults", _compilerResults);
 			base.GetObjectData(info, context);
 		}
 
