@@ -10,9 +10,9 @@ namespace TryGdiPlus
 	/// </summary>
 	public static class CursorUtil
 	{
-		/// <param name="str">The STR.</param>
+		/// <param name="filename">The name of the cursor file.</param>
 		[DllImport("User32.dll", CharSet = CharSet.Unicode)]
-		private static extern IntPtr LoadCursorFromFile(string str);
+		private static extern IntPtr LoadCursorFromFile(string filename);
 
 		/// <summary>
 		/// Creates the specified cursor file.
