@@ -144,7 +144,7 @@ namespace TryGdiPlus
         {
             if (this.CompilerResults == null)
             {
-                ExtensionManager.Language = (Settings.Default.Language == Extensions.CodeProviderLanguage.CSharp ? CodeProviderLanguage.CSharp : CodeProviderLanguage.VisualBasic);
+                ExtensionManager.Language = Settings.Default.Language;
                 try
                 {
                     foreach (Delegate d in ExtensionManager.GetMethods(typeof(Rendering)))

@@ -871,7 +871,7 @@ namespace TryGdiPlus.Extensions
 			if (source == null)
 				throw new ArgumentNullException("source");
 
-			CodeDomProvider provider = Language == CodeProviderLanguage.CSharp ? new CSharpCodeProvider() : (CodeDomProvider) new CSharpCodeProvider();
+			CodeDomProvider provider = Language == CodeProviderLanguage.CSharp ? new CSharpCodeProvider() : new CSharpCodeProvider();
 
 			CompilerParameters compilerParams = new CompilerParameters
 			{
