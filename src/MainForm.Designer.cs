@@ -50,7 +50,7 @@ namespace TryGdiPlus
             this.tsiMagnifierEnable = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutTryGDIToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripHtmlEditAddon = new System.Windows.Forms.ToolStrip();
+            this.toolStripCode = new System.Windows.Forms.ToolStrip();
             this.tsbCodeRender = new System.Windows.Forms.ToolStripButton();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.gdiOutPostoolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
@@ -62,7 +62,7 @@ namespace TryGdiPlus
             this.panelInfo = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
             this.menuStripMain.SuspendLayout();
-            this.toolStripHtmlEditAddon.SuspendLayout();
+            this.toolStripCode.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.splitContainerMain.Panel1.SuspendLayout();
             this.splitContainerMain.Panel2.SuspendLayout();
@@ -212,12 +212,12 @@ namespace TryGdiPlus
             this.aboutTryGDIToolStripMenuItem.Name = "aboutTryGDIToolStripMenuItem";
             this.aboutTryGDIToolStripMenuItem.Click += new System.EventHandler(this.aboutTryGDIToolStripMenuItem_Click);
             // 
-            // toolStripHtmlEditAddon
+            // toolStripCode
             // 
-            this.toolStripHtmlEditAddon.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripCode.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsbCodeRender});
-            resources.ApplyResources(this.toolStripHtmlEditAddon, "toolStripHtmlEditAddon");
-            this.toolStripHtmlEditAddon.Name = "toolStripHtmlEditAddon";
+            resources.ApplyResources(this.toolStripCode, "toolStripCode");
+            this.toolStripCode.Name = "toolStripCode";
             // 
             // tsbCodeRender
             // 
@@ -251,7 +251,7 @@ namespace TryGdiPlus
             // 
             this.splitContainerMain.Panel2.Controls.Add(this.scintillaEditor);
             this.splitContainerMain.Panel2.Controls.Add(this.panelInfo);
-            this.splitContainerMain.Panel2.Controls.Add(this.toolStripHtmlEditAddon);
+            this.splitContainerMain.Panel2.Controls.Add(this.toolStripCode);
             this.splitContainerMain.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.splitContainerMain_SplitterMoved);
             // 
             // splitContainerView
@@ -334,8 +334,8 @@ namespace TryGdiPlus
             this.Load += new System.EventHandler(this.MainForm_Load);
             this.menuStripMain.ResumeLayout(false);
             this.menuStripMain.PerformLayout();
-            this.toolStripHtmlEditAddon.ResumeLayout(false);
-            this.toolStripHtmlEditAddon.PerformLayout();
+            this.toolStripCode.ResumeLayout(false);
+            this.toolStripCode.PerformLayout();
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.splitContainerMain.Panel1.ResumeLayout(false);
@@ -355,7 +355,7 @@ namespace TryGdiPlus
 
         #endregion
         private System.Windows.Forms.MenuStrip menuStripMain;
-        private System.Windows.Forms.ToolStrip toolStripHtmlEditAddon;
+        private System.Windows.Forms.ToolStrip toolStripCode;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.SplitContainer splitContainerMain;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
